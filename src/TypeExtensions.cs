@@ -13,7 +13,7 @@ namespace Lantenix.Common.NonNullable
 
             // For example, Dictionary<string, int> has the Name Dictionary`2, which becomes
             // Dictionary<String, Int32>, with each argument named recursively.
-            var nameWithoutGeneric = type.Name.Substring(0, type.Name.IndexOf('`'));
+            var nameWithoutGeneric = type.Name.Split('`')[0];
             var genericParameters = type.GetGenericArguments().Select(GetFriendlyName);
 
             return $"{nameWithoutGeneric}<{string.Join(", ", genericParameters)}>";
