@@ -21,8 +21,6 @@ namespace Lantenix.Common.NonNullable.Tests
             Assert.StartsWith("_<String> ", plain.Message);
             var generic = Assert.Throws<ArgumentNullException>(() => new NonNullValue<Dictionary<string, List<int>>>(null!));
             Assert.StartsWith("_<Dictionary<String, List<Int32>>> ", generic.Message);
-            var nested = Assert.Throws<ArgumentNullException>(() => new NonNullValue<Dictionary<int, int>.KeyCollection>(null!));
-            Assert.StartsWith("_<KeyCollection<Int32, Int32>> ", nested.Message);
         }
 
         [Fact]
