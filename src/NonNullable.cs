@@ -23,7 +23,7 @@ namespace Lantenix.Common.NonNullable
         /// </summary>
         public NonNullValue<TCast> Convert<TCast>() => ((TCast)(_value is IConvertible ? System.Convert.ChangeType(_value, typeof(TCast)) : Value)).AsNonNullable();
         public bool Equals(NonNullValue<T> other) => EqualityComparer<T>.Default.Equals(_value, other._value);
-        public override bool Equals(object obj) => obj is not null && typeof(NonNullValue<T>).IsInstanceOfType(obj) && Equals((NonNullValue<T>)obj);
+        public override bool Equals(object obj) => obj is NonNullValue<T> other && Equals(other);
         public override int GetHashCode() => EqualityComparer<T>.Default.GetHashCode(_value);
         public override string ToString() => Value.ToString();
         /// <summary>
